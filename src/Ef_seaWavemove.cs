@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Ef_seaWavemove : MonoBehaviour
+{
+    Vector3 vector3;
+    private void Start()
+    {
+        // The target is the start position mirrored through the world origin, so the wave crosses
+        // the screen and stops at the opposite point.
+        vector3 = -transform.position;
+
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        transform.position =Vector3.MoveTowards(transform.position, vector3, Time.deltaTime * 3);
+    }
+}
