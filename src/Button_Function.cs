@@ -21,7 +21,7 @@ public class Button_Function : MonoBehaviour
 
     public void BackMainScence()
     {
-      
+        Gun_Controller.Instance.save();
     }
 
     //静音

@@ -14,9 +14,8 @@ public class FisherMaker : MonoBehaviour
     float FishWaittime = 0.35f;//每个鱼出生间隔事假
     private void Awake()
     {
-        // A new school starts every 0.35 s, while fish within a school come 1 s apart, so several
-        // schools overlap.
-        InvokeRepeating("MakeFish", 0, FishWaittime);
+        // A new school starts every second, and the fish within a school come 0.35 s apart.
+        InvokeRepeating("MakeFish", 0, Waittime);
     }
 
     //2.开启固定时间调用方法
@@ -57,7 +56,7 @@ public class FisherMaker : MonoBehaviour
     }
 
     /// <summary>
-    /// Straight school: one pooled fish per second, each turned by the same offset and never
+    /// Straight school: one pooled fish every 0.35 s, each turned by the same offset and never
     /// rotating.
     /// </summary>
     IEnumerator makeStrighFish(int Genindex, int Fishindex, int num, int speed, int angleoffset)
@@ -79,7 +78,7 @@ public class FisherMaker : MonoBehaviour
             fish.GetComponent<Ef_automove>().speed = speed;
             fish.GetComponent<Ef_autoroation>().speed = 0;
             //生成鱼后等待
-            yield return new WaitForSeconds(Waittime);
+            yield return new WaitForSeconds(FishWaittime);
         }
     }
 
@@ -104,7 +103,7 @@ public class FisherMaker : MonoBehaviour
             fish.GetComponent<Ef_automove>().speed = speed;
             fish.GetComponent<Ef_autoroation>().speed = anglespeed;
             //生成鱼后等待
-            yield return new WaitForSeconds(Waittime);
+            yield return new WaitForSeconds(FishWaittime);
         }
     }
 }
