@@ -35,7 +35,6 @@ namespace UnityEngine
                 position = worldPosition;
                 rotation = worldRotation;
             }
-            Engine.Awaken(gameObject);
         }
 
         public Transform Find(string childName)
