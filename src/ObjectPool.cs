@@ -154,9 +154,6 @@ public class ObjectPool : MonoBehaviour
         {
             int numbullet = playerlevel / 10 > 9 ? 9 : playerlevel / 10;
             chosebullet(Gunindex);
-            // The object put in the list is ChoseBullet[numbullet] rather than the object passed
-            // in.
-            gameObject = ChoseBullet[numbullet];
             bulletDir[Gunindex].Add(gameObject);
             //隐藏对象
             gameObject.SetActive(false);

@@ -148,6 +148,9 @@ public class JobTests
         Vector3 flown = bullet.transform.position - new Vector3(0, -4.5f, 0);
         Assert.InRange(flown.x - flown.y, -0.01f, 0.01f);
         Assert.Equal(0, bullet.Gunindex);
+        ObjectPool.Instance.addBullet(0, bullet.gameObject, 1);
+        Assert.False(bullet.gameObject.activeSelf);
+        Assert.Same(bullet.gameObject, ObjectPool.Instance.GetBullet(0, 1));
     }
 
     [Fact]
