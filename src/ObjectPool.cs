@@ -69,6 +69,7 @@ public class ObjectPool : MonoBehaviour
             int index = fishDir[Fishindex].Count - 1;
             fish = fishDir[Fishindex][index];
             fishDir[Fishindex].RemoveAt(index);
+            fish.GetComponent<Fish_ablity>().HP = FishPrefabs[Fishindex].GetComponent<Fish_ablity>().HP;
 
         }
         else

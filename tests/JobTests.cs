@@ -175,6 +175,7 @@ public class JobTests
         fish.GetComponent<Fish_ablity>().HP = 1;
         string hit = Play("click 0 0", "wait 0.15", "show");
         Assert.False(fish.activeSelf);
+        Assert.Equal(400, PlaceFish(15, 6, 4).GetComponent<Fish_ablity>().HP);
         Assert.Contains("web at", hit);
         Assert.Contains("coin at", hit);
         Assert.Contains("Ef_Coin(Clone)", hit);
