@@ -48,6 +48,7 @@ public class Fish_ablity : MonoBehaviour
             Effect_controller.Instance.playCoin(gameObject.transform);
             Effect_controller.Instance.playIce(gameObject.transform);
         }
+        gameObject.GetComponent<SpriteRenderer>().sortingOrder = Fishindex * 5 + 1;
         // The fish is pooled first and then the death effect is placed at its transform, which
         // still holds the fish's last position.
         ObjectPool.Instance.add(Fishindex, gameObject);

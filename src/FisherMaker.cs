@@ -72,8 +72,8 @@ public class FisherMaker : MonoBehaviour
             fish.GetComponent<Fish_ablity>().Fishindex = Fishindex;
             //在出生点旋转生成一条鱼后，叠一下图片
             SpriteRenderer sr = fish.GetComponent<SpriteRenderer>();
-            // Each later fish in a school draws on top of the one before; Fish_Fiter resets this
-            // when the fish is pooled.
+            // Each later fish in a school draws on top of the one before; Fish_Fiter and
+            // Fish_ablity reset this when the fish is pooled.
             sr.sortingOrder += i;
             fish.GetComponent<Ef_automove>().speed = speed;
             fish.GetComponent<Ef_autoroation>().speed = 0;
