@@ -153,8 +153,6 @@ public class ObjectPool : MonoBehaviour
 
         if (bulletDir.ContainsKey(Gunindex) && !bulletDir[Gunindex].Contains(gameObject))
         {
-            int numbullet = playerlevel / 10 > 9 ? 9 : playerlevel / 10;
-            chosebullet(Gunindex);
             bulletDir[Gunindex].Add(gameObject);
             //隐藏对象
             gameObject.SetActive(false);
