@@ -83,10 +83,10 @@ public class Effect_controller : MonoBehaviour
     {
         audio_Controller.Instance.playEffectSound(audio_Controller.Instance.SeaWaveClip);
         // Created without a parent, then moved under EffectHoler keeping its prefab local pose.
-        GameObject SeaWabe = Instantiate(Ef_SeaWave);
-        SeaWabe.transform.SetParent(EffectHoler, false);
-        SeaWabe.transform.localPosition = SeaWabe.transform.localPosition;
-        SeaWabe.transform.localRotation = SeaWabe.transform.localRotation;
+        GameObject SeaWave = Instantiate(Ef_SeaWave);
+        SeaWave.transform.SetParent(EffectHoler, false);
+        SeaWave.transform.localPosition = SeaWave.transform.localPosition;
+        SeaWave.transform.localRotation = SeaWave.transform.localRotation;
     }
 
     public void changeBg(int bgIndex)
@@ -119,14 +119,14 @@ public class Effect_controller : MonoBehaviour
     /// This overload also shows the level tip with the new level number and hides it again after
     /// 0.8 seconds.
     /// </summary>
-    public void playLevelUp(Transform game, int playlevel)
+    public void playLevelUp(Transform game, int playerlevel)
     {
         GameObject LevelUp = Instantiate(Ef_LevelUp, transform);
         LevelUp.transform.SetParent(EffectHoler, false);
         LevelUp.transform.localPosition = game.localPosition;
         LevelUp.transform.localRotation = game.localRotation;
         LvTip.SetActive(true);
-        LvTip.transform.Find("Level").GetComponent<Text>().text = playlevel.ToString();
+        LvTip.transform.Find("Level").GetComponent<Text>().text = playerlevel.ToString();
         // The coroutine runs on this controller, so the hide still happens even though it
         // deactivates LvTip itself.
         StartCoroutine(LvTip.GetComponent<Ef_hide>().hideSelf(0.8f));

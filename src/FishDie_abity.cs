@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class FishDie_abity : MonoBehaviour
 {
-    //Fish_sscript脚本中的实例化方法的参数
+    //Fish_ablity脚本中的实例化方法的参数
     public float distime;//爆炸时间
     public int Fishindex;//类型index
     //计时器

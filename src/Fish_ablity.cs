@@ -63,10 +63,10 @@ public class Fish_ablity : MonoBehaviour
     private void CoinMaker()
     {
         // Fish worth 400 gold or more drop coin type 0, others drop type 1.
-        int i = Gold >= 400 ? 0 : 1;
-        GameObject die = ObjectPool.Instance.getCoin(i);
-        die.transform.position = gameObject.transform.position;
-        die.transform.rotation = gameObject.transform.rotation;
-        die.GetComponent<Ef_moveto>().Coinindex = i;
+        int Coinindex = Gold >= 400 ? 0 : 1;
+        GameObject coin = ObjectPool.Instance.getCoin(Coinindex);
+        coin.transform.position = gameObject.transform.position;
+        coin.transform.rotation = gameObject.transform.rotation;
+        coin.GetComponent<Ef_moveto>().Coinindex = Coinindex;
     }
 }

@@ -36,7 +36,7 @@ public class FisherMaker : MonoBehaviour
         {
             // Heading spread is -22 to 21 degrees.
             int angleoffset = Random.Range(-22, 22); 
-            StartCoroutine(makeStrighFish(Genindex, Fishindex, num, speed, angleoffset));
+            StartCoroutine(makeStraightFish(Genindex, Fishindex, num, speed, angleoffset));
         }
         else
         {
@@ -59,7 +59,7 @@ public class FisherMaker : MonoBehaviour
     /// Straight school: one pooled fish every 0.35 s, each turned by the same offset and never
     /// rotating.
     /// </summary>
-    IEnumerator makeStrighFish(int Genindex, int Fishindex, int num, int speed, int angleoffset)
+    IEnumerator makeStraightFish(int Genindex, int Fishindex, int num, int speed, int angleoffset)
     {
         // 每次循环生成一条鱼
         for (int i = 1; i <= num; i++)

@@ -108,7 +108,7 @@ public class ObjectPool : MonoBehaviour
     #region  子弹
     public GameObject GetBullet(int Gunindex, int playerlevel)
     {
-        GameObject gun = null;
+        GameObject bullet = null;
         if (!bulletDir.ContainsKey(Gunindex))
         {
             bulletDir.Add(Gunindex, new List<GameObject>());
@@ -119,7 +119,7 @@ public class ObjectPool : MonoBehaviour
             print(bulletDir[Gunindex].Count);
             //从list集合中子弹处取出对象，然后删除
             int index = bulletDir[Gunindex].Count - 1;
-            gun = bulletDir[Gunindex][index];
+            bullet = bulletDir[Gunindex][index];
             bulletDir[Gunindex].RemoveAt(index);
 
         }
@@ -135,15 +135,15 @@ public class ObjectPool : MonoBehaviour
             GameObject prefab = ChoseBullet[numbullet];
             if (prefab != null)
             {
-                gun = Instantiate(prefab);
+                bullet = Instantiate(prefab);
             }
             //放置位置
-            gun.transform.SetParent(BulletHoler, false);
+            bullet.transform.SetParent(BulletHoler, false);
         }
         //出对象池前激活
-        gun.SetActive(true);
+        bullet.SetActive(true);
         //return fish返回对象
-        return gun;
+        return bullet;
     }
 
 
@@ -245,7 +245,7 @@ public class ObjectPool : MonoBehaviour
     #region  鱼死亡
     public GameObject GetFishDie(int Fishindex)
     {
-        GameObject fish = null;
+        GameObject fishdie = null;
         if (!fishdieDir.ContainsKey(Fishindex))
         {
             fishdieDir.Add(Fishindex, new List<GameObject>());
@@ -255,7 +255,7 @@ public class ObjectPool : MonoBehaviour
         {
             //从list集合mlcindex处取出对象，然后删除
             int index = fishdieDir[Fishindex].Count - 1;
-            fish = fishdieDir[Fishindex][index];
+            fishdie = fishdieDir[Fishindex][index];
             fishdieDir[Fishindex].RemoveAt(index);
 
         }
@@ -265,15 +265,15 @@ public class ObjectPool : MonoBehaviour
             GameObject prefab = FishDiePrefabs[Fishindex];
             if (prefab != null)
             {
-                fish = Instantiate(prefab);
+                fishdie = Instantiate(prefab);
             }
         }
         //出对象池前激活
-        fish.SetActive(true);
+        fishdie.SetActive(true);
         //统一放置位置
-        fish.transform.SetParent(FishHolder, false);
+        fishdie.transform.SetParent(FishHolder, false);
         //return fish返回对象
-        return fish;
+        return fishdie;
     }
 
 
