@@ -85,8 +85,6 @@ public class Effect_controller : MonoBehaviour
         // Created without a parent, then moved under EffectHoler keeping its prefab local pose.
         GameObject SeaWave = Instantiate(Ef_SeaWave);
         SeaWave.transform.SetParent(EffectHoler, false);
-        SeaWave.transform.localPosition = SeaWave.transform.localPosition;
-        SeaWave.transform.localRotation = SeaWave.transform.localRotation;
     }
 
     public void changeBg(int bgIndex)

@@ -101,7 +101,7 @@ public class Gun_Controller : MonoBehaviour
                     //此处从对象池获取对象
                     GameObject bullet = ObjectPool.Instance.GetBullet(CostLevel/4, playerlevel);
                     //实例化子弹  将子弹放到子弹对象池BulletHoler下
-                    bullet.transform.position = gunPrefabs[CostLevel / 4].transform.Find("Firepos").transform.position;
+                    bullet.transform.position = gunPrefabs[CostLevel / 4].transform.Find("Firepos").position;
                     bullet.transform.rotation = gunPrefabs[CostLevel / 4].transform.rotation;
                     Effect_controller.Instance.playGunFire(bullet.transform);
                     bullet.GetComponent<Ef_automove>().dir = Vector3.up;

@@ -31,7 +31,7 @@ public class UI_show : MonoBehaviour
         Instance = this;
         // Gun_Controller must be on the same GameObject.
         gun_Controller = GetComponent<Gun_Controller>();
-        bigdeatimebut.gameObject.GetComponent<Button>().onClick.AddListener(()=>
+        bigdeatimebut.onClick.AddListener(()=>
          {
              // Big bonus pays 1000 + 30 * level, e.g. level 5 gives 1150, then restarts the 240 s
              // countdown.
