@@ -37,13 +37,14 @@ public class Fish_ablity : MonoBehaviour
     {
         Gun_Controller.Instance.startmoney += Gold;
         Gun_Controller.Instance.exp += Exp;
-        // Types 15 and 16 play extra coin effects along with the star or ice effect.
-        if (Fishindex == 15)
+        // Types sliver (15) and gold (16) play extra coin effects along with the star or ice
+        // effect.
+        if (Fishindex == (int)FishType.sliver)
         {
             Effect_controller.Instance.playCoin(gameObject.transform);
             Effect_controller.Instance.playStat(gameObject.transform);
         }
-        if (Fishindex == 16)
+        if (Fishindex == (int)FishType.gold)
         {
             Effect_controller.Instance.playCoin(gameObject.transform);
             Effect_controller.Instance.playIce(gameObject.transform);
