@@ -20,7 +20,6 @@ public class Effect_controller : MonoBehaviour
     public Transform EffectHoler;
     public GameObject LvTip;
     public Image bgImage;
-    private int bgIndex;
 
     public Sprite[] bgSprites;
     // Start is called before the first frame update
